@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using KeyItemsClass;
+using static KeyItemsClass;
 /// <summary>
 /// A door that needs a key: first press inspects, later presses report a missing key or unlock, and
 /// once unlocked a press moves to roomToGoTo.
