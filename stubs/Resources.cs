@@ -90,7 +90,7 @@ namespace UnityEngine
             {
                 return Array.CreateInstance(type.GetElementType(), 0);
             }
-            if (!type.IsClass || type.IsAbstract || !type.Attributes.HasFlag(TypeAttributes.Serializable) || typeof(Object).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+            if (!type.IsClass || type.IsAbstract || !Attribute.IsDefined(type, typeof(SerializableAttribute)) || typeof(Object).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
             {
                 return null;
             }
