@@ -38,7 +38,7 @@ public class PossibleRoom
 
 
     /// <summary>
-    /// With itemNeed false, IsAccessible always returns false, so that option can never be chosen.
+    /// With itemNeed false, the option needs no item and is open to all.
     /// </summary>
     [SerializeField] bool itemNeed = true;
     [SerializeField] bool keyItemMustBe = true;
@@ -59,6 +59,10 @@ public class PossibleRoom
     /// </summary>
     public bool IsAccessible()
     {
+        if (!itemNeed)
+        {
+            return true;
+        }
         if (itemNeed)
         {
             switch (itemNeeded._itemType)

@@ -39,14 +39,14 @@ public class SaveRoomData : MonoBehaviour
 
         if (savedTextPromptData != null)
         {
-            // Only deletePrompt and unlockRoom are read here; any other kind falls through to
-            // false.
             switch (dataToGet)
             {
                 case TypesOfSavingData.deletePrompt:
                     return savedTextPromptData.isButtonDeleted;
                 case TypesOfSavingData.unlockRoom:
                     return savedTextPromptData.isRoomUnlocked;
+                case TypesOfSavingData.hasBeenInspected:
+                    return savedTextPromptData.hasBeenInspected;
             }
         }
         
@@ -78,8 +78,7 @@ public class SaveRoomData : MonoBehaviour
         SaveTextPromptData newSavedData = new SaveTextPromptData();
         newSavedData.textPrompt = textPrompt;
 
-        // A new record sets the chosen flag to true whatever the prompt's settings. For
-        // hasBeenInspected it still adds a record with every flag false.
+        // A new record sets the chosen flag to true whatever the prompt's settings.
         switch (dataToSave)
         {
             case TypesOfSavingData.deletePrompt:
@@ -87,6 +86,9 @@ public class SaveRoomData : MonoBehaviour
                 break;
             case TypesOfSavingData.unlockRoom:
                 newSavedData.isRoomUnlocked = true;
+                break;
+            case TypesOfSavingData.hasBeenInspected:
+                newSavedData.hasBeenInspected = true;
                 break;
         }
         

@@ -63,3 +63,34 @@ static class Play
         return captured.ToString();
     }
 }
+
+/// <summary>Ways through the shipped rooms, as button labels.</summary>
+static class Walk
+{
+    public static readonly string[] ToCorridor = { "Search the straw", "Inspect the cell door", "Unlock the cell door", "Go to the corridor" };
+    public static readonly string[] ClearCorridor = { "Fight", "Attack", "Attack", "End" };
+    public static readonly string[] BeatTheGuard = { "Attack the guard", "Fight", "Attack", "Attack", "End" };
+
+    /// <summary>A character Bob blessed by Ordaricc, in the game's first room.</summary>
+    public static void StartGame()
+    {
+        Play.OpenMenu();
+        Play.CreateCharacter("Bob", "Ordaricc");
+        Play.Press("Start Game");
+    }
+
+    public static void ToGuardRoom()
+    {
+        Play.Press(ToCorridor);
+        Play.Press(ClearCorridor);
+        Play.Press("Go to the crossing");
+    }
+
+    public static void ToGate()
+    {
+        ToGuardRoom();
+        Play.Press(BeatTheGuard);
+    }
+
+    public static int Amount(ItemEnumIdentifier.TypesOfItem itemType, object itemID) => SaveCharacterItemsData.Instance.AmountOfItem(itemType, itemID);
+}
