@@ -6,7 +6,6 @@ using TMPro;
 
 /// <summary>
 /// Runs turn-based fights. Each enemy is tracked by an EnemyBattleInfo linked to a pooled portrait.
-/// Defeated enemies are kept in order so loot can be matched to encounters.
 /// </summary>
 public class FightingManager : MonoBehaviour
 {
@@ -31,8 +30,6 @@ public class FightingManager : MonoBehaviour
     [SerializeField] private EnemyBattleInfo selectedEnemy;
 
     [SerializeField] private List<EnemyBattleInfo> enemiesBattleInfos = new List<EnemyBattleInfo>();
-
-    [SerializeField] private List<EnemyBattleInfo> defeatedEnemiesBattleInfos = new List<EnemyBattleInfo>();
     private FightRoom currentFightRoom;
 
 
@@ -91,7 +88,7 @@ public class FightingManager : MonoBehaviour
         enemiesBattleInfos[0].enemyPortraitOfThisEnemy.GetComponent<Button>().interactable = false;
 
         RoomUILoader.Instance.AddButton("Fight", StartFight);
-        if (RoomManager.Instance._currentRoom._fightRoomData._canAvoidFight)
+        if (currentFightRoom._canAvoidFight)
         {
             RoomUILoader.Instance.AddButton("Run Away", RunAway);
         }
@@ -206,9 +203,6 @@ public class FightingManager : MonoBehaviour
 
         RemovePortrait(deadEnemy);
         enemiesBattleInfos.Remove(deadEnemy);
-        // Death order decides this list's order, yet GivePlayerLoot reads it by encounter index.
-        // Its length matches the encounter count only once every enemy is defeated.
-        defeatedEnemiesBattleInfos.Add(deadEnemy);
 
         if (AreAllEnemiesDead)
         {
@@ -288,11 +282,9 @@ public class FightingManager : MonoBehaviour
             currentFightRoom._enemyEncounters[i]._extraLoot.DropItems();
             if (!currentFightRoom._enemyEncounters[i]._overrideNormalLootTable)
             {
-                defeatedEnemiesBattleInfos[i].lootTable.DropItems();
+                currentFightRoom._enemyEncounters[i]._enemy._lootTable.DropItems();
             }
         }
-        // Cleared so the next fight starts with no defeated enemies.
-        defeatedEnemiesBattleInfos = new List<EnemyBattleInfo>();
     }
 
     /// <summary>
