@@ -44,10 +44,9 @@ public class InspectItemManager : MonoBehaviour
 
         SaveCharacterItemsData.Instance.AddItem(itemInfoInspecting._itemEnum._itemType, itemInfoInspecting._itemEnum.ItemIDBasedOnItemType, -1);
 
-        // Treats the inspected item as a consumable; the ID is cast to ConsumableItems.
-        itemPreviewWhenZoomed.UpdateConsumableItemAmount(SaveCharacterItemsData.Instance.AmountOfItem(ItemEnumIdentifier.TypesOfItem.consumable, (ConsumableItemsClass.ConsumableItems)itemInfoInspecting._itemEnum.ItemIDBasedOnItemType));
+        itemPreviewWhenZoomed.UpdateConsumableItemAmount(SaveCharacterItemsData.Instance.AmountOfItem(itemInfoInspecting._itemEnum._itemType, itemInfoInspecting._itemEnum.ItemIDBasedOnItemType));
 
-        if (SaveCharacterItemsData.Instance.AmountOfItem(ItemEnumIdentifier.TypesOfItem.consumable, (ConsumableItemsClass.ConsumableItems)itemInfoInspecting._itemEnum.ItemIDBasedOnItemType) == 0)
+        if (SaveCharacterItemsData.Instance.AmountOfItem(itemInfoInspecting._itemEnum._itemType, itemInfoInspecting._itemEnum.ItemIDBasedOnItemType) == 0)
         {
             CloseExternalPanel();
         }

@@ -23,7 +23,7 @@ public class InventoryUIManager : MonoBehaviour
 
     /// <summary>
     /// Consumable and miscellaneous items stack: if one is already shown, only its amount changes.
-    /// Key and weapon items always get a new entry, even when one with the same ID already exists.
+    /// Key and weapon items get a new entry only when none with the same ID is shown.
     /// </summary>
     public void AddItemToInventoryUI(ItemEnumIdentifier.TypesOfItem itemType, object itemID, int newAmount)
     {
@@ -57,14 +57,13 @@ public class InventoryUIManager : MonoBehaviour
 
         if(itemAlreadyExisting != null)
         {
-            // A match is only updated for stacking types. A matching key or weapon falls through
-            // and is added again.
+            // A match is only updated for stacking types; a matching key or weapon is already shown.
             if (itemAlreadyExisting.itemInfo._itemEnum._itemType == ItemEnumIdentifier.TypesOfItem.consumable ||
                 itemAlreadyExisting.itemInfo._itemEnum._itemType == ItemEnumIdentifier.TypesOfItem.miscellaneous)
             {
                 UpdateItemUI(itemAlreadyExisting, newAmount);
-                return;
             }
+            return;
         }
         MakeNewItemInInventoryUI(itemType, itemID);
     }
@@ -124,7 +123,6 @@ public class InventoryUIManager : MonoBehaviour
         dummyFind._itemType == itemType);
         ItemInInventory itemToDelete = null;
 
-        // Miscellaneous has no case, so removing one finds nothing and goes to the error branch.
         switch (itemType)
         {
             case ItemEnumIdentifier.TypesOfItem.key:
@@ -138,6 +136,10 @@ public class InventoryUIManager : MonoBehaviour
             case ItemEnumIdentifier.TypesOfItem.weapon:
                 itemToDelete = Array.Find(theListWeNeed.itemsSpawned.ToArray(), dummyFind =>
                 (WeaponItemsClass.WeaponItems)dummyFind.itemInfo._itemEnum.ItemIDBasedOnItemType == (WeaponItemsClass.WeaponItems)itemID);
+                break;
+            case ItemEnumIdentifier.TypesOfItem.miscellaneous:
+                itemToDelete = Array.Find(theListWeNeed.itemsSpawned.ToArray(), dummyFind =>
+                (MiscellaneousItemsClass.MiscellaneousItems)dummyFind.itemInfo._itemEnum.ItemIDBasedOnItemType == (MiscellaneousItemsClass.MiscellaneousItems)itemID);
                 break;
         }
 

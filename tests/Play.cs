@@ -22,7 +22,9 @@ static class Play
     public static Button Button(string label) => Program.Controls().OfType<Button>().FirstOrDefault(button => Program.Label(button) == label)
         ?? throw new InvalidOperationException($"No button '{label}' on screen:\n{Screen}");
 
-    public static bool Shows(string label) => Program.Controls().OfType<Button>().Any(button => Program.Label(button) == label);
+    public static int Count(string label) => Program.Controls().OfType<Button>().Count(button => Program.Label(button) == label);
+
+    public static bool Shows(string label) => Count(label) > 0;
 
     public static void Press(params string[] labels)
     {
