@@ -344,11 +344,7 @@ namespace UnityEngine
             }
         }
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
+        public Transform parent => parentTransform;
 
         /// <summary>Keeps the world position, as Unity's SetParent does by default.</summary>
         public void SetParent(Transform newParent)

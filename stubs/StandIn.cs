@@ -11,10 +11,9 @@ namespace UnityEngine
     public static class StandIn
     {
         /// <summary>Simulated seconds that one frame advances the clock.</summary>
-        public const float frameStep = 0.05f;
+        const float frameStep = 0.05f;
 
-        public static float time { get; private set; }
-
+        static float time;
         static int frameCount;
         static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Routine> routines = new List<Routine>();

@@ -39,25 +39,18 @@ public class GameTests
     }
 
     [Fact]
-    public void TextPromptsAddTextGiveItemsAndShowTheirChildPrompts()
+    public void TextPromptsAddTextGiveItemsAndShowTheirChildPromptsAgainOnALaterVisit()
     {
         Play.Press("Search the straw");
 
         Assert.Contains("Under the straw lies a rusty key.", Play.Screen);
         Assert.False(Play.Shows("Search the straw"));
+        Assert.True(Play.Shows("Pick the berries"));
         Assert.Equal(1, Walk.Amount(key, KeyItemsClass.KeyItems.startingPrisonCellKey));
+        Play.Press("Inspect the cell door", "Unlock the cell door", "Go to the corridor", "Run Away");
         Play.Press("Pick the berries");
         Assert.Equal(2, Walk.Amount(consumable, ConsumableItemsClass.ConsumableItems.berry));
         Assert.False(Play.Shows("Pick the berries"));
-    }
-
-    [Fact]
-    public void ChildPromptsOfAPromptUsedOnAnEarlierVisitShowAtOnce()
-    {
-        Play.Press("Search the straw", "Inspect the cell door", "Unlock the cell door", "Go to the corridor", "Run Away");
-
-        Assert.True(Play.Shows("Pick the berries"));
-        Assert.False(Play.Shows("Search the straw"));
     }
 
     [Fact]
