@@ -59,10 +59,6 @@ public class PossibleRoom
     /// </summary>
     public bool IsAccessible()
     {
-        if (!itemNeed)
-        {
-            return true;
-        }
         if (itemNeed)
         {
             switch (itemNeeded._itemType)
@@ -97,7 +93,11 @@ public class PossibleRoom
                     
             }
         }
-        // Also reached for item types other than key and consumable, which are never accessible.
+        else
+        {
+            return true;
+        }
+        // Reached for item types other than key and consumable, which are never accessible.
         Debug.Log("no item need");
         return false;
     }
