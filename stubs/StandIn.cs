@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -53,14 +52,7 @@ namespace UnityEngine
                     invokes.Remove(invoke);
                     if (invoke.owner != null)
                     {
-                        try
-                        {
-                            FindMethod(invoke.owner.GetType(), invoke.method).Invoke(invoke.owner, null);
-                        }
-                        catch (TargetInvocationException e)
-                        {
-                            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                        }
+                        invoke.owner.SendMessage(invoke.method);
                     }
                 }
             }
@@ -124,16 +116,6 @@ namespace UnityEngine
                 routine.at = routine.steps.Current is WaitForSeconds wait ? time + wait.seconds : time;
                 routines.Add(routine);
             }
-        }
-
-        static MethodInfo FindMethod(Type type, string name)
-        {
-            MethodInfo method = null;
-            for (; method == null && type != null; type = type.BaseType)
-            {
-                method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-            }
-            return method;
         }
     }
 }
