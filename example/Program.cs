@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -47,12 +48,19 @@ public static class Program
         }
     }
 
-    /// <summary>A button is clicked; an input field gets the text typed into it.</summary>
+    /// <summary>A button is clicked; an input field gets the text typed into it; a slider, the number.</summary>
     public static void Use(Selectable control, string text)
     {
         if (control is TMP_InputField inputField)
         {
             inputField.text = text;
+        }
+        else if (control is Slider slider)
+        {
+            if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+            {
+                slider.value = value;
+            }
         }
         else
         {
@@ -79,8 +87,9 @@ public static class Program
 
     static IEnumerable<GameObject> Active() => SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(root => Active(root.transform));
 
-    /// <summary>The active buttons and input fields, numbered as the screen shows them.</summary>
-    public static List<Selectable> Controls() => Active().Select(gameObject => (Selectable)gameObject.GetComponent<Button>() ?? gameObject.GetComponent<TMP_InputField>())
+    /// <summary>The active buttons, input fields and sliders, numbered as the screen shows them.</summary>
+    public static List<Selectable> Controls() => Active().Select(gameObject => (Selectable)gameObject.GetComponent<Button>() ?? (Selectable)gameObject.GetComponent<TMP_InputField>()
+        ?? gameObject.GetComponent<Slider>())
         .Where(control => control != null).ToList();
 
     static bool IsLabel(Transform transform)
@@ -100,7 +109,7 @@ public static class Program
         .Where(text => text != null && text.text != "").Select(text => text.text));
 
     /// <summary>
-    /// Every active text, button (marked when not interactable) and input field, and every enabled
+    /// Every active text, button (marked when not interactable), input field and slider, and every enabled
     /// line with its two points.
     /// </summary>
     public static string Screen()
@@ -111,6 +120,7 @@ public static class Program
         {
             Button button = gameObject.GetComponent<Button>();
             TMP_InputField inputField = gameObject.GetComponent<TMP_InputField>();
+            Slider slider = gameObject.GetComponent<Slider>();
             TextMeshProUGUI text = gameObject.GetComponent<TextMeshProUGUI>();
             LineRenderer line = gameObject.GetComponent<LineRenderer>();
             if (button != null)
@@ -120,6 +130,10 @@ public static class Program
             else if (inputField != null)
             {
                 lines.Add($"[{controls.IndexOf(inputField)}] input: {inputField.text}");
+            }
+            else if (slider != null)
+            {
+                lines.Add($"[{controls.IndexOf(slider)}] slider: {slider.value.ToString(CultureInfo.InvariantCulture)}");
             }
             else if (text != null && text.text.Trim() != "" && !IsLabel(gameObject.transform))
             {

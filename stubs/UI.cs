@@ -96,6 +96,33 @@ namespace UnityEngine.UI
             set => scrollValue = Mathf.Clamp(value, 0f, 1f);
         }
     }
+
+    public class Slider : Selectable
+    {
+        float sliderValue;
+
+        public float minValue { get; set; }
+
+        public float maxValue { get; set; } = 1f;
+
+        public UnityEvent<float> onValueChanged { get; set; } = new UnityEvent<float>();
+
+        /// <summary>Kept within minValue..maxValue; a change raises onValueChanged.</summary>
+        public float value
+        {
+            get => sliderValue;
+            set
+            {
+                float newValue = Mathf.Clamp(value, minValue, maxValue);
+                if (sliderValue == newValue)
+                {
+                    return;
+                }
+                sliderValue = newValue;
+                onValueChanged.Invoke(newValue);
+            }
+        }
+    }
 }
 
 namespace TMPro

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MapTests
@@ -118,7 +119,10 @@ public class MapTests
         Assert.Equal(2f, area.localScale.x);
         Input.touches = new Touch[0];
 
-        MapManager.Instance.OnMapSizeSliderValueChange(1);
+        Slider slider = Program.Controls().OfType<Slider>().Single();
+        Program.Use(slider, "9");
+        Assert.Contains($"[{Program.Controls().IndexOf(slider)}] slider: 2", Play.Screen);
+        Program.Use(slider, "1");
         Assert.Equal(1f, area.localScale.y);
         area.position = new Vector3(6, 0);
         StandIn.RunFrame();
