@@ -220,6 +220,7 @@ public class FightingManager : MonoBehaviour
     {
         enemyInfo.enemyPortraitOfThisEnemy.gameObject.SetActive(false);
         enemyInfo.enemyPortraitOfThisEnemy.isThisPortraitTaken = false;
+        enemyInfo.enemyPortraitOfThisEnemy.GetComponent<Button>().interactable = true;
     }
 
     private void FinishFight()

@@ -7,7 +7,7 @@ public static class StringArranger
     /// <summary>
     /// Returns itemName x 1 and just for loops debugging it looks for the same strings in the list and
     /// then adds it 1 to the int to add at the end. If there's an item that has itemname x5 it will look
-    /// for the item if it contains itemname, and then parse the number after the " x ", sum 1 and
+    /// for the item whose name is itemname, and then parse the number after the " x ", sum 1 and
     /// then add it back.
     /// </summary>
     /// <param name="stringsToOrganize">The list which we want to get the items numbered</param>
@@ -29,9 +29,8 @@ public static class StringArranger
                 bool hasBeenAdded = false;
                 for (int j = 0; j < myString.Count; j++)
                 {
-                    // The match is by substring, so a name also counts toward every entry whose
-                    // text contains it, and each such entry is incremented.
-                    if (myString[j].Contains(itemName))
+                    // The match is by the whole name before the last " x ".
+                    if (myString[j].Substring(0, myString[j].LastIndexOf(" x ")) == itemName)
                     {
                         string namePlusNumber = myString[j];
                         // Reads the number after the last " x ", e.g. "Key x 9" yields 9 and

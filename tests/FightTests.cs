@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static ItemEnumIdentifier.TypesOfItem;
@@ -24,6 +25,7 @@ public class FightTests
         Play.Press("Go back to the cell", "Go to the corridor");
         Assert.Contains("The rats lie still.", Play.Screen);
         Assert.False(Play.Shows("Fight"));
+        Assert.Equal(new List<string> { "Cell Key x 1", "Key x 2" }, StringArranger.GetNamesNumberedGeneric(new List<string> { "Cell Key", "Key", "Key" }));
     }
 
     [Fact]
@@ -54,6 +56,8 @@ public class FightTests
     [Fact]
     public void AChosenTargetIsAttackedAndEachEncounterDropsItsOwnLoot()
     {
+        Play.Press(Walk.ToCorridor);
+        Play.Press("Fight", "Attack", "Attack", "End");
         RoomManager.Instance.LoadRoom((Room)Resources.Load("Test Rooms/Arena"));
         Play.Press("Fight", "Rat 2/2");
         Assert.True(Play.Button("Guard 4/4").interactable);
@@ -63,7 +67,7 @@ public class FightTests
         Play.Press("Attack", "Attack");
 
         Assert.Equal(1, Walk.Amount(weapon, WeaponItemsClass.WeaponItems.sword));
-        Assert.Equal(1, Walk.Amount(miscellaneous, MiscellaneousItemsClass.MiscellaneousItems.bone));
+        Assert.Equal(3, Walk.Amount(miscellaneous, MiscellaneousItemsClass.MiscellaneousItems.bone));
         Assert.Equal(0, Walk.Amount(key, KeyItemsClass.KeyItems.prisonKey));
     }
 
