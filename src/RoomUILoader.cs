@@ -69,6 +69,7 @@ public class RoomUILoader : MonoBehaviour
     public void ResetRoomDescription()
     {
         roomDescriptionText.text = "";
+        lastMessageDisplayed = "";
     }
 
     /// <summary>

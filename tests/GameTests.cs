@@ -30,6 +30,7 @@ public class GameTests
         Play.Press("Run Away");
         Assert.Contains("You step back into your old cell.", Play.Screen);
 
+        RoomUILoader.Instance.DisplayMessage(null, "A narrow tunnel. Someone scratched [YHARRWYN] on a wall.");
         Play.Press("Crawl into the tunnel");
         Assert.Contains("Tunnel\nA narrow tunnel. Someone scratched <color=green>YHARRWYN</color> on a wall.", Play.Screen);
 
