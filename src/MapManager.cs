@@ -278,6 +278,8 @@ public class MapManager : MonoBehaviour
         changeMapRoomTextButton.interactable = false;
         linkRoomsTogetherButton.interactable = false;
         deleteMapRoomButton.interactable = false;
+        isLinkingRooms = false;
+        temporarylineRenderer.enabled = false;
     }
 
     /// <summary>

@@ -93,6 +93,11 @@ public class MapTests
         Assert.False(Play.Shows("Room 2"));
         Assert.True(Play.Shows("Room 1"));
         Assert.Equal(0, Lines);
+        Play.Press("Add Room", "Room 1", "Link", "Delete");
+        StandIn.RunFrame();
+        Assert.Equal(0, Lines);
+        Play.Press("Room 2");
+        Assert.True(Play.Button("Delete").interactable);
     }
 
     [Fact]
