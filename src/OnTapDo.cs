@@ -8,9 +8,8 @@ public class OnTapDo : MonoBehaviour
     {
         if (Application.isMobilePlatform)
         {
-            // On mobile this fires on every frame that any finger is down, not only when the touch
-            // begins.
-            if (Input.touchCount > 0)
+            // On mobile this fires once, on the frame the first touch begins.
+            if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 eventToCallOnTap?.Invoke();
             }

@@ -110,7 +110,10 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
     }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     /// <summary>One orthographic camera that maps a screen point to the same world point.</summary>
     public class Camera : Behaviour
