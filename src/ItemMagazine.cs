@@ -32,9 +32,9 @@ public static class ItemMagazine
     /// </summary>
     public static ItemInInventoryInfo GetItemInInventoryInfoByID(ItemEnumIdentifier.TypesOfItem itemType, object itemID)
     {
-        // Picks the list by its first item's type, so an empty folder throws here, and a mistyped
-        // first asset hides the list.
-        List<ItemInInventoryInfo> chosenListOfIteminInventory = System.Array.Find(listOfListsOfItems.ToArray(), dummyFind => dummyFind[0]._itemEnum._itemType == itemType);
+        // Picks the list by its first item's type, skipping empty folders, so a mistyped first
+        // asset hides the list.
+        List<ItemInInventoryInfo> chosenListOfIteminInventory = System.Array.Find(listOfListsOfItems.ToArray(), dummyFind => dummyFind.Count > 0 && dummyFind[0]._itemEnum._itemType == itemType);
 
         switch (itemType)
         {
