@@ -11,10 +11,8 @@ public static class LoadResources
     {
         Object[] objs = Resources.LoadAll(pathToLoad);
 
-        Object[] myObjs = objs;
-
         List<T> loadedResources = new List<T>();
-        foreach (var objLoaded in myObjs)
+        foreach (var objLoaded in objs)
         {
             loadedResources.Add((T)(object)objLoaded);
         }
