@@ -19,10 +19,7 @@ public static class ItemMagazine
 
         for (int i = 0; i < paths.Length; i++)
         {
-            listOfListsOfItems.Add(new List<ItemInInventoryInfo>());
-
-            // Replaces the empty list just added, so each index matches paths[i].
-            listOfListsOfItems[i] = new List<ItemInInventoryInfo>(LoadResources.LoadResourcesFromPath<ItemInInventoryInfo>(paths[i]));
+            listOfListsOfItems.Add(new List<ItemInInventoryInfo>(LoadResources.LoadResourcesFromPath<ItemInInventoryInfo>(paths[i])));
         }
 
     }
