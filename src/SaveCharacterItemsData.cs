@@ -54,13 +54,13 @@ public class SaveCharacterItemsData : MonoBehaviour
         switch (itemType)
         {
             case ItemEnumIdentifier.TypesOfItem.consumable:
-                if (AmountOfItem(itemType, (ConsumableItemsClass.ConsumableItems)itemID) == 0)
+                if (AmountOfItem(itemType, itemID) == 0)
                 {
                     InventoryUIManager.Instance.RemoveItemFromUI(itemType, itemID);
                 }
                 return;
             case ItemEnumIdentifier.TypesOfItem.miscellaneous:
-                if (AmountOfItem(itemType, (MiscellaneousItemsClass.MiscellaneousItems)itemID) == 0)
+                if (AmountOfItem(itemType, itemID) == 0)
                 {
                     InventoryUIManager.Instance.RemoveItemFromUI(itemType, itemID);
                 }
