@@ -14,45 +14,45 @@ public static class StringArranger
     /// <returns>A list of all the items, numbered</returns>
     public static List<string> GetNamesNumberedGeneric(List<string> stringsToOrganize)
     {
-        List<string> myString = new List<string>();
+        List<string> numberedNames = new List<string>();
 
         // Counts repeated names. For example, ["Key", "Key", "Map"] gives ["Key x 2", "Map x 1"].
         for (int i = 0; i < stringsToOrganize.Count; i++)
         {
             var itemName = stringsToOrganize[i];
-            if (myString.Count == 0)
+            if (numberedNames.Count == 0)
             {
-                myString.Add(itemName + " x 1");
+                numberedNames.Add(itemName + " x 1");
             }
             else
             {
                 bool hasBeenAdded = false;
-                for (int j = 0; j < myString.Count; j++)
+                for (int j = 0; j < numberedNames.Count; j++)
                 {
                     // The match is by the whole name before the last " x ".
-                    if (myString[j].Substring(0, myString[j].LastIndexOf(" x ")) == itemName)
+                    if (numberedNames[j].Substring(0, numberedNames[j].LastIndexOf(" x ")) == itemName)
                     {
-                        string namePlusNumber = myString[j];
+                        string namePlusNumber = numberedNames[j];
                         // Reads the number after the last " x ", e.g. "Key x 9" yields 9 and
                         // becomes "Key x 10". If the parse fails, the count starts from 0 and
                         // becomes 1.
                         int numberStart = namePlusNumber.LastIndexOf(" x ") + 3;
-                        int.TryParse(namePlusNumber.Substring(numberStart), out int zNum);
-                        zNum++;
+                        int.TryParse(namePlusNumber.Substring(numberStart), out int count);
+                        count++;
                         namePlusNumber = namePlusNumber.Substring(0, numberStart);
-                        namePlusNumber += zNum.ToString();
-                        myString[j] = namePlusNumber;
+                        namePlusNumber += count.ToString();
+                        numberedNames[j] = namePlusNumber;
                         hasBeenAdded = true;
 
                     }
                 }
                 if (!hasBeenAdded)
                 {
-                    myString.Add(itemName + " x 1");
+                    numberedNames.Add(itemName + " x 1");
                 }
             }
         }
 
-        return myString;
+        return numberedNames;
     }
 }
